@@ -1,0 +1,14 @@
+using EldaTra.Views;
+
+namespace EldaTra
+{
+    internal static class Constants
+    {
+        internal const string ErrorDialog = "ErrorDialog";
+        internal const string InfoDialog = "InfoDialog";
+        /// <summary>
+        /// Spelled to match the BusyPopUpPage class name, case included.
+        /// </summary>
+        internal static readonly string BusyPage = "BusyPopUpPage";
+    }
+}

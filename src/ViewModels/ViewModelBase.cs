@@ -1,0 +1,47 @@
+using Prism.Mvvm;
+using Prism.Navigation;
+
+namespace EldaTra.ViewModels
+{
+    /// <summary>
+    /// Base for page view models. The lifecycle hooks are empty so subclasses override only what
+    /// they need.
+    /// </summary>
+    public class ViewModelBase : BindableBase, IInitialize, INavigationAware, IDestructible
+    {
+        protected INavigationService NavigationService { get; private set; }
+
+        private string _title;
+        public string Title
+        {
+            get => _title;
+
+            set => SetProperty(ref _title, value);
+        }
+
+        public ViewModelBase (INavigationService navigationService)
+        {
+            NavigationService = navigationService;
+        }
+
+        public virtual void Initialize(INavigationParameters parameters)
+        {
+
+        }
+
+        public virtual void OnNavigatedFrom(INavigationParameters parameters)
+        {
+
+        }
+
+        public virtual void OnNavigatedTo(INavigationParameters parameters)
+        {
+
+        }
+
+        public virtual void Destroy()
+        {
+
+        }
+    }
+}
