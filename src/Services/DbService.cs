@@ -88,7 +88,7 @@ namespace EldaTra.Services
             try
             {
                 var row = _lstKeys.Find(x => x.Id == 1).FirstOrDefault();
-                _lstKeys.Delete(i => i.Id == 1);
+                _lstKeys.DeleteMany(i => i.Id == 1);
 
                 return null;
             }
@@ -103,7 +103,7 @@ namespace EldaTra.Services
 
         #region PrivateMethods and Properties
         LiteDatabase _liteDb;
-        LiteCollection<DeviceKey> _lstKeys;
+        ILiteCollection<DeviceKey> _lstKeys;
         #endregion
     }
 }

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using Xamarin.Forms;
 using Plugin.LocalNotifications;
-using Prism.AppModel;
 
 namespace EldaTra.ViewModels
 {

@@ -1,0 +1,11 @@
+using Prism.Navigation;
+
+namespace EldaTra.ViewModels
+{
+    public class HomePageViewModel : ViewModelBase
+    {
+        public HomePageViewModel(INavigationService navigationService) : base(navigationService)
+        {
+        }
+    }
+}
