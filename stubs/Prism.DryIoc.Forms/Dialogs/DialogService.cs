@@ -13,10 +13,12 @@ namespace Prism.Services.Dialogs
             var contentPage = (ContentPage)((page as NavigationPage)?.CurrentPage ?? page);
             var view = (View)PrismApplication.Container.CreateView(name);
 
-            // The page's own content stays the first child of the layer while dialogs are open.
+            // The page's own content stays the first child of the layer while dialogs are open. It
+            // keeps the page's binding context, which it would otherwise lose while it moves.
             if (!(contentPage.Content is DialogLayer layer))
             {
                 var content = contentPage.Content;
+                content.BindingContext = contentPage.BindingContext;
                 layer = new DialogLayer();
                 contentPage.Content = layer;
                 layer.Children.Add(content, new Rectangle(0, 0, 1, 1), AbsoluteLayoutFlags.All);
