@@ -143,7 +143,7 @@ namespace DeviceHost
                         entry.FocusChangeRequested += OnFocusChangeRequested;
                     }
                     var text = entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text;
-                    lines.Add(Item(entry, $"{entry.Placeholder ?? "PIN"}: {text}" + (entry.IsFocused ? "_" : "")));
+                    lines.Add(Item(entry, $"{entry.Placeholder ?? "Entry"}: {text}" + (entry.IsFocused ? "_" : "")));
                     break;
                 case Button button:
                     lines.Add(Item(button, $"({button.Text})"));

@@ -23,12 +23,12 @@ namespace EldaTra.Tests
         {
             var user = new User();
             Assert.Contains("Email ID:", user.Screen);
-            Assert.DoesNotContain("PIN:", user.Screen);
+            Assert.DoesNotContain("Entry:", user.Screen);
 
             DbService.Instance.AddDeviceKey(new DeviceKey { Id = 1, DeviceId = Environment.MachineName, Email = User.Email, UniqueKey = "1234" });
             user = new User();
             Assert.Contains("Welcome to HRMS", user.Screen);
-            Assert.Contains("PIN:", user.Screen);
+            Assert.Contains("Entry:", user.Screen);
             Assert.DoesNotContain("Email ID:", user.Screen);
         }
 
@@ -54,7 +54,7 @@ namespace EldaTra.Tests
             user.Type("Password", User.Password);
             user.Tap("(Submit)");
             user.WaitFor("Welcome to HRMS");
-            Assert.Contains("PIN:", user.Screen);
+            Assert.Contains("Entry:", user.Screen);
         }
 
         [Fact]
@@ -108,7 +108,7 @@ namespace EldaTra.Tests
 
             user.EnterPin("9999");
             user.WaitFor("Invalid Pin number");
-            Assert.DoesNotContain("PIN: *", user.Screen);
+            Assert.DoesNotContain("Entry: *", user.Screen);
             user.EnterPin("123");
             Assert.Contains("PIN must be 4 digits", user.Screen);
             user.EnterPin("1234");
@@ -131,7 +131,7 @@ namespace EldaTra.Tests
             user.SignOut();
             user.Tap("Forgot Pin?");
             user.SignIn();
-            user.WaitFor("PIN:");
+            user.WaitFor("Entry:");
             Assert.Null(DbService.Instance.GetDeviceInfo());
             user.EnterPin("5678");
             user.WaitFor("=== NotificationsPage");
@@ -184,12 +184,12 @@ namespace EldaTra.Tests
         {
             var user = new User();
             user.SignIn();
-            user.WaitFor("PIN:");
+            user.WaitFor("Entry:");
             user.Run("type 1 12");
-            Assert.Contains("[3] PIN: _", user.Screen);
+            Assert.Contains("[3] Entry: _", user.Screen);
             user.Run("type 2");
-            Assert.Contains("[1] PIN: *_", user.Screen);
-            Assert.Contains("[2] PIN: " + Environment.NewLine, user.Screen);
+            Assert.Contains("[1] Entry: *_", user.Screen);
+            Assert.Contains("[2] Entry: " + Environment.NewLine, user.Screen);
         }
 
         static string SendPasscode()

@@ -79,7 +79,7 @@ namespace EldaTra.Tests
         /// </summary>
         public void EnterPin(string pin)
         {
-            Type("PIN", pin);
+            Type("Entry:", pin);
             Tap("(");
         }
 
