@@ -3,8 +3,8 @@
 # the foreground, and stops the server when the phone ends.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build stubs/HrmsServer -nologo -v q -clp:ErrorsOnly >&2
-dotnet build stubs/DeviceHost -nologo -v q -clp:ErrorsOnly >&2
+dotnet build stubs/HrmsServer -nologo -v q '-clp:ErrorsOnly;NoSummary' >&2
+dotnet build stubs/DeviceHost -nologo -v q '-clp:ErrorsOnly;NoSummary' >&2
 dotnet stubs/HrmsServer/bin/Debug/net10.0/HrmsServer.dll > stubs/HrmsServer/bin/server.log 2>&1 &
 server=$!
 trap 'kill $server' EXIT
