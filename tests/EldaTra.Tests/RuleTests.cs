@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using EldaTra.Models;
 using EldaTra.Services;
 using Xunit;
@@ -44,7 +45,7 @@ namespace EldaTra.Tests
                 var user = new User();
                 user.WaitFor("Connection refused");
                 user.SignIn();
-                user.WaitFor("Email ID:");
+                Assert.Equal(2, Regex.Matches(user.Screen, "Connection refused").Count);
                 Assert.False(NotificationsService.Instance.IsConnected);
             }
             finally
