@@ -13,7 +13,6 @@ namespace DeviceHost
     public class Phone
     {
         readonly List<object> _items = new List<object>();
-        readonly HashSet<Entry> _entries = new HashSet<Entry>();
         Entry _focused;
 
         /// <summary>
@@ -138,10 +137,8 @@ namespace DeviceHost
             switch (element)
             {
                 case Entry entry:
-                    if (_entries.Add(entry))
-                    {
-                        entry.FocusChangeRequested += OnFocusChangeRequested;
-                    }
+                    entry.FocusChangeRequested -= OnFocusChangeRequested;
+                    entry.FocusChangeRequested += OnFocusChangeRequested;
                     var text = entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text;
                     lines.Add(Item(entry, $"{entry.Placeholder ?? "Entry"}: {text}" + (entry.IsFocused ? "_" : "")));
                     break;
