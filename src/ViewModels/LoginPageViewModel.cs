@@ -236,6 +236,7 @@ namespace EldaTra.ViewModels
                     if (resultPin != null)
                     {
                         _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     // Id is always 1. AddDeviceKey refuses when record 1 already exists, so only
@@ -244,6 +245,7 @@ namespace EldaTra.ViewModels
                     if (resultPin != null)
                     {
                         _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     IsForgotVisible = true;
@@ -260,6 +262,7 @@ namespace EldaTra.ViewModels
                     if (result != null)
                     {
                         _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", result } });
+                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     _dialogService.ShowDialog(Constants.BusyPage);
@@ -272,11 +275,12 @@ namespace EldaTra.ViewModels
 
                     if (resultPin != null)
                     {
+                        IsBtnSubmitEnabled = true;
                         if (resultPin == "Invalid record")
                         {
                             resultPin = "Registered with Email";
                             _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
-
+                            return;
                         }
                         _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
                         return;
@@ -312,6 +316,7 @@ namespace EldaTra.ViewModels
                             App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
                         }
                         _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", registerResult } });
+                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     else
@@ -324,9 +329,10 @@ namespace EldaTra.ViewModels
             catch (Exception)
             {
                 // Closes the busy dialog too, since the exception may arrive while it is open.
-                _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Try again" } });
                 App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
+                _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Try again" } });
                 PinView.Clear();
+                IsBtnSubmitEnabled = true;
                 App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
 
             }

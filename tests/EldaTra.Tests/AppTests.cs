@@ -109,6 +109,7 @@ namespace EldaTra.Tests
             user.EnterPin("9999");
             user.WaitFor("Invalid Pin number");
             Assert.DoesNotContain("Entry: *", user.Screen);
+            Assert.True(user.SubmitEnabled);
             user.EnterPin("123");
             Assert.Contains("PIN must be 4 digits", user.Screen);
             user.EnterPin("1234");
@@ -130,7 +131,12 @@ namespace EldaTra.Tests
 
             user.SignOut();
             user.Tap("Forgot Pin?");
-            user.SignIn();
+            user.SignIn("wrong");
+            user.WaitFor("Invalid email or password");
+            Assert.True(user.SubmitEnabled);
+            user.Type("Password");
+            user.Type("Password", User.Password);
+            user.Tap("(Submit)");
             user.WaitFor("Entry:");
             Assert.Null(DbService.Instance.GetDeviceInfo());
             user.EnterPin("5678");

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using DeviceHost;
 using EldaTra.Services;
+using EldaTra.ViewModels;
 using Xunit;
 
 namespace EldaTra.Tests
@@ -30,6 +31,8 @@ namespace EldaTra.Tests
         public Phone Phone { get; }
 
         public string Screen => Phone.Screen;
+
+        public bool SubmitEnabled => ((LoginPageViewModel)Phone.CurrentPage.BindingContext).IsBtnSubmitEnabled;
 
         /// <summary>
         /// Taps the first numbered item whose text holds text.
