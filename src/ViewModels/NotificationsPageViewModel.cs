@@ -46,6 +46,14 @@ namespace EldaTra.ViewModels
 
             App.Notifications.Events.GetEvent<NotifyEvent>().Subscribe(NotifyMessage);
         }
+
+        /// <summary>
+        /// The page is gone, so its passcodes are no longer listed or notified.
+        /// </summary>
+        public override void Destroy()
+        {
+            App.Notifications.Events.GetEvent<NotifyEvent>().Unsubscribe(NotifyMessage);
+        }
       
         void NotifyMessage(string message)
         {

@@ -1,5 +1,6 @@
 // Stand-in for Prism's EventBase: subscribers are called on the publishing thread, and a
-// subscription holds its subscriber weakly, so it ends when the subscriber is collected.
+// subscription holds its subscriber weakly, so it ends when the subscriber
+// unsubscribes or is collected.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,6 +16,14 @@ namespace Prism.Events
             lock (_subscriptions)
             {
                 _subscriptions.Add((new WeakReference(action.Target), action.Method));
+            }
+        }
+
+        protected void InternalUnsubscribe(Delegate action)
+        {
+            lock (_subscriptions)
+            {
+                _subscriptions.RemoveAll(s => s.Target.Target == action.Target && s.Method == action.Method);
             }
         }
 

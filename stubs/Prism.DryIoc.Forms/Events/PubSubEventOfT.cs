@@ -7,6 +7,8 @@ namespace Prism.Events
     {
         public void Subscribe(Action<TPayload> action) => InternalSubscribe(action);
 
+        public void Unsubscribe(Action<TPayload> action) => InternalUnsubscribe(action);
+
         public void Publish(TPayload payload) => InternalPublish(payload);
     }
 }
