@@ -60,34 +60,34 @@ namespace EldaTra.Views {
         }
 
         private async void SetFocusOnControl( string fieldName) {
-            Entry l_view;
+            Entry entry;
             switch (fieldName) {
                 case "EntPin1":
-                    l_view = this.FindByName<Entry>("entPin1");
+                    entry = this.FindByName<Entry>("entPin1");
                     break;
                 case "EntPin2":
-                    l_view = this.FindByName<Entry>("entPin2");
+                    entry = this.FindByName<Entry>("entPin2");
                     break;
                 case "EntPin3":
-                    l_view = this.FindByName<Entry>("entPin3");
+                    entry = this.FindByName<Entry>("entPin3");
                     break;
                 case "EntPin4":
-                    l_view = this.FindByName<Entry>("entPin4");
+                    entry = this.FindByName<Entry>("entPin4");
                     break;
                 // Any other name, including null, falls back to the first box.
                 default:
-                    l_view = this.FindByName<Entry>("entPin1");
+                    entry = this.FindByName<Entry>("entPin1");
                     break;
             }
 
             // Focus moves 100 ms after the event arrives, after this handler has already returned
             // to the publisher.
-            await this.WaitAndExecute(100, new Action(() => {
-                l_view.Focus();
-            }));
+            await this.WaitAndExecute(100, () => {
+                entry.Focus();
+            });
         }
-        private async Task WaitAndExecute(int milisec, Action actionToExecute) {
-            await Task.Delay(milisec);
+        private async Task WaitAndExecute(int milliseconds, Action actionToExecute) {
+            await Task.Delay(milliseconds);
             actionToExecute.Invoke();
         }
     }
