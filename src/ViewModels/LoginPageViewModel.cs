@@ -25,12 +25,12 @@ namespace EldaTra.ViewModels
         bool _isEmpIdVisible, _isPasswordVisible, _isPinVisible, _isForgotVisible, _isBtnCancelVisible, _isBtnSubmitEnabled;
         PinViewType _pinView;
         string _loginImage;
-        readonly Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+        readonly Regex _emailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
         
         bool _isPassword = true;
-        string _PasswordIcon = "\uF06E";
+        string _passwordIcon = "\uF06E";
 
-        DelegateCommand _btnSubmitCommand, _btnCancelCommand, _forgotPinCommand, _PasswordTappedIcon, _lblTermsCommand;
+        DelegateCommand _btnSubmitCommand, _btnCancelCommand, _forgotPinCommand, _passwordTappedIcon, _lblTermsCommand;
 
 
         public PinViewType PinView { get => _pinView; set => SetProperty(ref _pinView, value); }
@@ -55,7 +55,7 @@ namespace EldaTra.ViewModels
 
         public bool IsPassword { get => _isPassword; set => SetProperty(ref _isPassword, value); }
 
-        public string PasswordIcon { get => _PasswordIcon; set => SetProperty(ref _PasswordIcon, value); }
+        public string PasswordIcon { get => _passwordIcon; set => SetProperty(ref _passwordIcon, value); }
 
         public string LoginImage { get => _loginImage; set => SetProperty(ref _loginImage, value); }
 
@@ -65,11 +65,11 @@ namespace EldaTra.ViewModels
 
         public DelegateCommand BtnCancelCommand => _btnCancelCommand ?? (_btnCancelCommand = new DelegateCommand(ExecuteBtnCancelCommand));
 
-        public DelegateCommand ForgotPinCommand => _forgotPinCommand ?? (_forgotPinCommand = new DelegateCommand(ForgotPinCmd));
+        public DelegateCommand ForgotPinCommand => _forgotPinCommand ?? (_forgotPinCommand = new DelegateCommand(ExecuteForgotPinCommand));
 
-        public DelegateCommand PasswordTappedIcon => _PasswordTappedIcon ?? (_PasswordTappedIcon = new DelegateCommand(PasswordTapped_Icon));
+        public DelegateCommand PasswordTappedIcon => _passwordTappedIcon ?? (_passwordTappedIcon = new DelegateCommand(ExecutePasswordTappedIcon));
         
-        private void PasswordTapped_Icon()
+        private void ExecutePasswordTappedIcon()
         {
             // The glyph shown always tracks the masking state.
             IsPassword = !IsPassword;
@@ -125,17 +125,17 @@ namespace EldaTra.ViewModels
                 LoginSubTitle = "Welcome to HRMS";
                 LoginImage = "otp";
                 IsForgotVisible = IsBtnCancelVisible = false;
-                var x = App.Db.GetDeviceInfo();
+                var deviceKey = App.Db.GetDeviceInfo();
                 // If the record cannot be read, the step stays 0 while the PIN entry is visible,
                 // and Forgot stays hidden.
-                if (x == null)
+                if (deviceKey == null)
                 {
                     _dialogService.ShowDialog("ErrorDialog", new DialogParameters{{"message", "Saved data corrupted"} });
                     IsForgotVisible = false;
                     return;
                 }
                 // Cached here because the PIN-check branch reads the email from App.Db.DeviceKey.
-                App.Db.DeviceKey = x;
+                App.Db.DeviceKey = deviceKey;
                 IsForgotVisible = true;
                 _step = 2;
             }
@@ -269,20 +269,20 @@ namespace EldaTra.ViewModels
 
                     // Removes the single stored record, so the step 1 that follows can add a fresh
                     // one.
-                    var resultPin = App.Db.DeleteDeviceKey(new DeviceKey { Id = 1, DeviceId = _deviceInfo.GetDeviceId(), Email = EmpId, UniqueKey = PinView.ToString() });
+                    var resultDelete = App.Db.DeleteDeviceKey(new DeviceKey { Id = 1, DeviceId = _deviceInfo.GetDeviceId(), Email = EmpId, UniqueKey = PinView.ToString() });
 
                     App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
 
-                    if (resultPin != null)
+                    if (resultDelete != null)
                     {
                         IsBtnSubmitEnabled = true;
-                        if (resultPin == "Invalid record")
+                        if (resultDelete == "Invalid record")
                         {
-                            resultPin = "Registered with Email";
-                            _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                            resultDelete = "Registered with Email";
+                            _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultDelete } });
                             return;
                         }
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultDelete } });
                         return;
                     }
 
@@ -302,20 +302,20 @@ namespace EldaTra.ViewModels
                     _dialogService.ShowDialog(Constants.BusyPage);
 
                     // Steps 2 and 4 use the stored email, not the EmpId field.
-                    var registerResult = await App.Notifications.ValidateEmployeeAsync(App.Db.DeviceKey.Email, PinView.ToString(), _deviceInfo.GetDeviceId());
+                    var validateResult = await App.Notifications.ValidateEmployeeAsync(App.Db.DeviceKey.Email, PinView.ToString(), _deviceInfo.GetDeviceId());
 
                     App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
-                    if (registerResult != null)
+                    if (validateResult != null)
                     {
                         // "Failure" is taken as a wrong PIN. The entry is cleared and refocused
                         // before the message.
-                        if (registerResult == "Failure")
+                        if (validateResult == "Failure")
                         {
                             PinView.Clear();
-                            registerResult = "Invalid Pin number";
+                            validateResult = "Invalid Pin number";
                             App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
                         }
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", registerResult } });
+                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", validateResult } });
                         IsBtnSubmitEnabled = true;
                         return;
                     }
@@ -340,7 +340,7 @@ namespace EldaTra.ViewModels
         public bool Validate()
         {
             // EmpId is set to empty before any submit can happen. Regex.Match throws on null.
-            Match match = regex.Match(EmpId);
+            Match match = _emailRegex.Match(EmpId);
 
             if (_step == 0)
             {
@@ -383,7 +383,7 @@ namespace EldaTra.ViewModels
         /// Returns to credentials at step 0. If a device record exists, submit turns this into step
         /// 3.
         /// </summary>
-        void ForgotPinCmd()
+        void ExecuteForgotPinCommand()
         {
             IsEmpIdVisible = IsPasswordVisible = true;
             IsPinVisible = IsForgotVisible = false;

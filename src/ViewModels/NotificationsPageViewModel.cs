@@ -61,10 +61,10 @@ namespace EldaTra.ViewModels
             Device.BeginInvokeOnMainThread(() =>
             {
                 // The en-US culture keeps the AM/PM marker the same on every device locale.
-                var x = new NotificationItem { Message = message, Title = "OTP " + DateTime.Now.ToString("dd-MM-yy hh:mm:ss tt", new CultureInfo("en-US")) };
-                CrossLocalNotifications.Current.Show(message, x.Title);
+                var item = new NotificationItem { Message = message, Title = "OTP " + DateTime.Now.ToString("dd-MM-yy hh:mm:ss tt", new CultureInfo("en-US")) };
+                CrossLocalNotifications.Current.Show(message, item.Title);
                 // Index 0 keeps the newest passcode at the top.
-                LstNotifyItems.Insert(0,x);
+                LstNotifyItems.Insert(0,item);
                
             });
         }
