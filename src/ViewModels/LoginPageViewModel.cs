@@ -130,7 +130,7 @@ namespace EldaTra.ViewModels
                 // and Forgot stays hidden.
                 if (deviceKey == null)
                 {
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters{{"message", "Saved data corrupted"} });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters{{"message", "Saved data corrupted"} });
                     IsForgotVisible = false;
                     return;
                 }
@@ -159,16 +159,16 @@ namespace EldaTra.ViewModels
                 }
                 else if (message == "Connection closed")
                 {
-                    _dialogService.ShowDialog("InfoDialog", new DialogParameters { { "message", "Signout successfully" } });
+                    _dialogService.ShowDialog(Constants.InfoDialog, new DialogParameters { { "message", "Signout successfully" } });
                 }
                 else
                 {
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", message } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", message } });
                 }
             }
             catch (Exception e)
             {
-                _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", e.Message } });
+                _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", e.Message } });
             }
         }
         void ExecuteBtnSubmitCommand()
@@ -235,7 +235,7 @@ namespace EldaTra.ViewModels
                     App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
                     if (resultPin != null)
                     {
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                        _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultPin } });
                         IsBtnSubmitEnabled = true;
                         return;
                     }
@@ -244,7 +244,7 @@ namespace EldaTra.ViewModels
                     resultPin = App.Db.AddDeviceKey(new DeviceKey { Id = 1, DeviceId = _deviceInfo.GetDeviceId(), Email = EmpId, UniqueKey = PinView.ToString() });
                     if (resultPin != null)
                     {
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultPin } });
+                        _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultPin } });
                         IsBtnSubmitEnabled = true;
                         return;
                     }
@@ -261,7 +261,7 @@ namespace EldaTra.ViewModels
                     App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
                     if (result != null)
                     {
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", result } });
+                        _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", result } });
                         IsBtnSubmitEnabled = true;
                         return;
                     }
@@ -279,10 +279,10 @@ namespace EldaTra.ViewModels
                         if (resultDelete == "Invalid record")
                         {
                             resultDelete = "Registered with Email";
-                            _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultDelete } });
+                            _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultDelete } });
                             return;
                         }
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", resultDelete } });
+                        _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultDelete } });
                         return;
                     }
 
@@ -315,7 +315,7 @@ namespace EldaTra.ViewModels
                             validateResult = "Invalid Pin number";
                             App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
                         }
-                        _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", validateResult } });
+                        _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", validateResult } });
                         IsBtnSubmitEnabled = true;
                         return;
                     }
@@ -330,7 +330,7 @@ namespace EldaTra.ViewModels
             {
                 // Closes the busy dialog too, since the exception may arrive while it is open.
                 App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
-                _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Try again" } });
+                _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Try again" } });
                 PinView.Clear();
                 IsBtnSubmitEnabled = true;
                 App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
@@ -346,17 +346,17 @@ namespace EldaTra.ViewModels
             {
                 if (string.IsNullOrEmpty(EmpId))
                 {
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Enter email id" } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Enter email id" } });
                     return false;
                 }
                 if (!match.Success)
                 {
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Enter valid email id" } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Enter valid email id" } });
                     return false;
                 }
                 if (string.IsNullOrEmpty(Password))
                 {
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Enter password" } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Enter password" } });
                     return false;
                 }
             }
@@ -366,14 +366,14 @@ namespace EldaTra.ViewModels
                 if (string.IsNullOrEmpty(PinView.ToString()))
                 {
                     App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "Enter pin" } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Enter pin" } });
                     return false;
                 }
                 // Any length other than 4 clears the whole entry.
                 if (PinView.ToString().Length != 4)
                 {
                     PinView.Clear();
-                    _dialogService.ShowDialog("ErrorDialog", new DialogParameters { { "message", "PIN must be 4 digits" } });
+                    _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "PIN must be 4 digits" } });
                     return false;
                 }
             }
