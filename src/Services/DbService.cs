@@ -87,7 +87,6 @@ namespace EldaTra.Services
         {
             try
             {
-                var row = _lstKeys.Find(x => x.Id == 1).FirstOrDefault();
                 _lstKeys.DeleteMany(i => i.Id == 1);
 
                 return null;
