@@ -22,11 +22,18 @@ namespace EldaTra.Tests
         public User()
         {
             NotificationsService.Instance.CloseConnectionAsync().Wait();
+            // The close is told a moment later on the main thread of the phone it was opened on.
+            if (_previous != null)
+            {
+                Settle(_previous);
+            }
             GC.Collect();
             GC.WaitForPendingFinalizers();
-            Phone = new Phone();
-            Settle();
+            Phone = _previous = new Phone();
+            Settle(Phone);
         }
+
+        static Phone _previous;
 
         public Phone Phone { get; }
 
@@ -95,12 +102,12 @@ namespace EldaTra.Tests
         public void Run(string command)
         {
             Phone.Execute(command.TrimEnd());
-            Settle();
+            Settle(Phone);
         }
 
-        void Settle()
+        static void Settle(Phone phone)
         {
-            while (Phone.MainThread.RunNext(TimeSpan.FromMilliseconds(300)))
+            while (phone.MainThread.RunNext(TimeSpan.FromMilliseconds(300)))
             {
             }
         }
