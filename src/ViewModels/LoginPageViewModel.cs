@@ -193,8 +193,8 @@ namespace EldaTra.ViewModels
             }
         }
        /// <summary>
-       /// async void, so exceptions must be caught here. Submit stays disabled until a branch
-       /// re-enables it.
+       /// async void, so exceptions must be caught here. Submit stays disabled until the submit
+       /// is done, whichever way it ends.
        /// </summary>
        async void LoginAsync()
         {
@@ -236,7 +236,6 @@ namespace EldaTra.ViewModels
                     if (resultPin != null)
                     {
                         _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultPin } });
-                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     // Id is always 1. AddDeviceKey refuses when record 1 already exists, so only
@@ -245,7 +244,6 @@ namespace EldaTra.ViewModels
                     if (resultPin != null)
                     {
                         _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", resultPin } });
-                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     IsForgotVisible = true;
@@ -262,7 +260,6 @@ namespace EldaTra.ViewModels
                     if (result != null)
                     {
                         _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", result } });
-                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     _dialogService.ShowDialog(Constants.BusyPage);
@@ -275,7 +272,6 @@ namespace EldaTra.ViewModels
 
                     if (resultDelete != null)
                     {
-                        IsBtnSubmitEnabled = true;
                         if (resultDelete == "Invalid record")
                         {
                             resultDelete = "Registered with Email";
@@ -316,7 +312,6 @@ namespace EldaTra.ViewModels
                             App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
                         }
                         _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", validateResult } });
-                        IsBtnSubmitEnabled = true;
                         return;
                     }
                     else
@@ -324,7 +319,6 @@ namespace EldaTra.ViewModels
                         await App.Notifications.SubscribeAsync();
                     }
                 }
-                IsBtnSubmitEnabled = true;
             }
             catch (Exception)
             {
@@ -332,9 +326,12 @@ namespace EldaTra.ViewModels
                 App.Notifications.Events.GetEvent<CloseDlgEvent>().Publish();
                 _dialogService.ShowDialog(Constants.ErrorDialog, new DialogParameters { { "message", "Try again" } });
                 PinView.Clear();
-                IsBtnSubmitEnabled = true;
                 App.Notifications.Events.GetEvent<EntryFocusEvent>().Publish("EntPin1");
 
+            }
+            finally
+            {
+                IsBtnSubmitEnabled = true;
             }
         }
         public bool Validate()
